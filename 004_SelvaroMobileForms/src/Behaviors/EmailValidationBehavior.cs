@@ -15,7 +15,7 @@ namespace Selvaro.Mobile.Forms.Behaviors
             entry.TextChanged -= EntryTextChanged;
         }
 
-        void EntryTextChanged(object sender, TextChangedEventArgs e)
+        private void EntryTextChanged(object sender, TextChangedEventArgs e)
         {
             var entry = (Entry)sender;
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Selvaro.Mobile.Forms.Configuration;
@@ -18,6 +19,14 @@ namespace Selvaro.Mobile.Forms.Features
 
         [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Tells bindings that a property changed; the caller's name is used when none is given.
+        /// </summary>
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         /// <summary>
         /// Shows the indicator around the subclass hook. If the hook throws, the hide call is

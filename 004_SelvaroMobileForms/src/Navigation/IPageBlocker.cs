@@ -43,6 +43,20 @@ namespace Selvaro.Mobile.Forms.Navigation
         Task Dismiss(bool hasData = false);
     }
     
+    /// <summary>
+    /// Shows and dismisses modal pages.
+    /// </summary>
+    public interface IModalNavigationService : IPageBlockerNavigationService<BaseModalPage>
+    {
+    }
+
+    /// <summary>
+    /// Shows and dismisses popup pages.
+    /// </summary>
+    public interface IPopupNavigationService : IPageBlockerNavigationService<BasePopupPage>
+    {
+    }
+
     public interface IReturnWithData<T>
     {
         T GetReturnData();

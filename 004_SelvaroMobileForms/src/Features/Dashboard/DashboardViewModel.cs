@@ -35,6 +35,15 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
         }
 
         /// <summary>
+        /// The properties whose changes the page is told of.
+        /// </summary>
+        private enum ChangedProperty
+        {
+            IpAddress,
+            Port,
+        }
+
+        /// <summary>
         /// Create a new command.
         /// </summary>
         public Command ConnectCommand
@@ -110,6 +119,15 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
             {
                 Helpers.DialogService.ShowError("Make sure you are connected to the reader's network, try restarting the app, double check the IP and port and connect again.", "Error", "Close");
             }
+        }
+
+        /// <summary>
+        /// Tell the page that a property changed.
+        /// </summary>
+        /// <param name="property">The changed property.</param>
+        private void OnNotifyPropertyChanged(ChangedProperty property)
+        {
+            this.OnPropertyChanged(property.ToString());
         }
     }
 }

@@ -529,5 +529,66 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
 
             return true;
         }
+
+        /// <summary>
+        /// The names of the bound properties, as their change notices give them.
+        /// </summary>
+        private static class Fields
+        {
+            /// <summary>
+            /// The Radio Power property's name.
+            /// </summary>
+            public const string RadioPower = nameof(SettingsPageViewModel.RadioPower);
+
+            /// <summary>
+            /// The Reader Mode property's name.
+            /// </summary>
+            public const string ReaderMode = nameof(SettingsPageViewModel.ReaderMode);
+
+            /// <summary>
+            /// The Timed Interval property's name.
+            /// </summary>
+            public const string TimedInterval = nameof(SettingsPageViewModel.TimedInterval);
+
+            /// <summary>
+            /// The Trigger Read Delay property's name.
+            /// </summary>
+            public const string TriggerReadDelay = nameof(SettingsPageViewModel.TriggerReadDelay);
+
+            /// <summary>
+            /// The Output Buffer property's name.
+            /// </summary>
+            public const string OutputBuffer = nameof(SettingsPageViewModel.OutputBuffer);
+
+            /// <summary>
+            /// The Pulse Width property's name.
+            /// </summary>
+            public const string PulseWidth = nameof(SettingsPageViewModel.PulseWidth);
+
+            /// <summary>
+            /// The Pulse Period property's name.
+            /// </summary>
+            public const string PulsePeriod = nameof(SettingsPageViewModel.PulsePeriod);
+
+            /// <summary>
+            /// The LEDHold Time property's name.
+            /// </summary>
+            public const string LEDHoldTime = nameof(SettingsPageViewModel.LEDHoldTime);
+
+            /// <summary>
+            /// The LEDEnabled property's name.
+            /// </summary>
+            public const string LEDEnabled = nameof(SettingsPageViewModel.LEDEnabled);
+
+            /// <summary>
+            /// The Audio Enabled property's name.
+            /// </summary>
+            public const string AudioEnabled = nameof(SettingsPageViewModel.AudioEnabled);
+
+            /// <summary>
+            /// The Build property's name.
+            /// </summary>
+            public const string Build = nameof(SettingsPageViewModel.Build);
+        }
     }
 }
