@@ -22,8 +22,9 @@ namespace Selvaro.Mobile.Host
 
 		/// <summary>
 		/// Starts the app on the platform's main thread; each screen shown is written to the console.
+		/// Returns the app's container.
 		/// </summary>
-		public static App Start()
+		public static Container Start()
 		{
 			Platform.Init();
 			return Platform.Invoke(() =>
@@ -41,7 +42,7 @@ namespace Selvaro.Mobile.Host
 					}
 				};
 				Platform.LoadApplication(app);
-				return app;
+				return container;
 			});
 		}
 	}

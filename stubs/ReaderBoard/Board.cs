@@ -103,7 +103,17 @@ namespace ReaderBoard
             }
         }
 
-        public void Dispose() => listener.Stop();
+        /// <summary>
+        /// Switches the board off: it stops listening and closes its connection.
+        /// </summary>
+        public void Dispose()
+        {
+            listener.Stop();
+            lock (gate)
+            {
+                connection?.Dispose();
+            }
+        }
 
         void Serve()
         {
