@@ -60,7 +60,15 @@ namespace Selvaro.Mobile.Tests
             }
         }
 
-        public static void Tap(Page page, string text) => Platform.Invoke(() => Views<Button>(page).Single(b => b.Text == text).SendClicked());
+        /// <summary>
+        /// Taps the button once it is enabled, as a user would.
+        /// </summary>
+        public static void Tap(Page page, string text)
+        {
+            var button = Platform.Invoke(() => Views<Button>(page).Single(b => b.Text == text));
+            Assert.True(Until(() => button.IsEnabled));
+            Platform.Invoke(button.SendClicked);
+        }
 
         public static void Type(Page page, string placeholder, string text) => Platform.Invoke(() => Views<Entry>(page).Single(e => e.Placeholder == placeholder).Text = text);
 
