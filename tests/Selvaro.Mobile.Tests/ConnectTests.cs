@@ -20,7 +20,7 @@ namespace Selvaro.Mobile.Tests
             {
                 board.Settings["rf"] = "285";
 
-                var tabs = Phone.Connect("127.0.0.1", board.Port.ToString());
+                var tabs = Phone.Connect(board);
 
                 Assert.Equal(new[] { "Settings", "Log", "Status" }, tabs.Children.Select(c => c.Title));
                 Assert.Equal(
@@ -39,12 +39,12 @@ namespace Selvaro.Mobile.Tests
             var phone = new Phone();
             using (var board = new Board(0))
             {
-                var tabs = Phone.Connect("127.0.0.1", board.Port.ToString());
+                var tabs = Phone.Connect(board);
 
                 Phone.Disconnect(tabs);
 
                 Assert.Contains("Notice: You have been disconnected from the reader.", phone.Alerts);
-                Phone.Disconnect(Phone.Connect("127.0.0.1", board.Port.ToString()));
+                Phone.Disconnect(Phone.Connect(board));
             }
         }
 

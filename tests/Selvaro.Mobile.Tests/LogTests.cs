@@ -17,7 +17,7 @@ namespace Selvaro.Mobile.Tests
             Program.Start();
             using (var board = new Board(0))
             {
-                var tabs = Phone.Connect("127.0.0.1", board.Port.ToString());
+                var tabs = Phone.Connect(board);
                 var log = tabs.Children.OfType<LogPage>().Single();
                 Platform.Invoke(() => tabs.CurrentPage = log);
 
@@ -26,9 +26,11 @@ namespace Selvaro.Mobile.Tests
 
                 Phone.Tap(log, "Pause");
                 board.Present("0C0D80");
+                Assert.False(Platform.RunUntil(() => LogText(log).Contains("0C0D80"), TimeSpan.FromSeconds(2)));
                 Phone.Tap(log, "Unpause");
                 board.Present("1A0580018000");
-                Assert.True(Phone.Until(() => LogText(log).EndsWith("3456\r\n\r\n1A0580018000 | Facility Code: 11 | Tag ID: 3\r\n\r\n")));
+                Assert.True(Phone.Until(() => LogText(log).EndsWith("Tag ID: 3456\r\n\r\n1A0580018000 | Facility Code: 11 | Tag ID: 3\r\n\r\n")));
+                Assert.DoesNotContain("0C0D80", LogText(log));
 
                 Phone.Tap(log, "Clear");
                 Assert.Equal(("Nothing logged yet.", false), Platform.Invoke(() => (LogText(log), Phone.Views<Button>(log).Single(b => b.Text == "Clear").IsEnabled)));
@@ -42,7 +44,7 @@ namespace Selvaro.Mobile.Tests
             Program.Start();
             using (var board = new Board(0))
             {
-                var tabs = Phone.Connect("127.0.0.1", board.Port.ToString());
+                var tabs = Phone.Connect(board);
                 var log = tabs.Children.OfType<LogPage>().Single();
                 Phone.Tap(log, "Clear");
 

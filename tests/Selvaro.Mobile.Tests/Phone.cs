@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Acr.UserDialogs;
 using PhonePlatform;
+using ReaderBoard;
 using Selvaro.Mobile.Forms.Features.Dashboard;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -75,16 +76,18 @@ namespace Selvaro.Mobile.Tests
         public static bool Until(Func<bool> condition) => Platform.RunUntil(condition, Wait);
 
         /// <summary>
-        /// Types the address on the connect screen and taps Connect; waits for the three tabs.
+        /// Types the board's address on the connect screen and taps Connect; waits for the three tabs
+        /// and for the board to stream tag reads.
         /// </summary>
-        public static DashboardTabbedPage Connect(string ip, string port)
+        public static DashboardTabbedPage Connect(Board board)
         {
             var dashboard = Screen();
-            Type(dashboard, "Ip Address", ip);
-            Type(dashboard, "Port", port);
+            Type(dashboard, "Ip Address", "127.0.0.1");
+            Type(dashboard, "Port", board.Port.ToString());
             Tap(dashboard, "Connect to Reader");
             Assert.True(Until(() => Application.Current.MainPage is NavigationPage navigation
-                && navigation.CurrentPage is DashboardTabbedPage tabs && tabs.Children.Count == 3));
+                && navigation.CurrentPage is DashboardTabbedPage tabs && tabs.Children.Count == 3
+                && board.Received.Contains("set connect 1")));
             return (DashboardTabbedPage)((NavigationPage)Application.Current.MainPage).CurrentPage;
         }
 

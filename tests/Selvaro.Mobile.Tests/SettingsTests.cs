@@ -22,7 +22,7 @@ namespace Selvaro.Mobile.Tests
             var phone = new Phone();
             using (var board = new Board(0))
             {
-                var tabs = Phone.Connect("127.0.0.1", board.Port.ToString());
+                var tabs = Phone.Connect(board);
                 var settings = tabs.Children.OfType<SettingsPage>().Single();
                 var pickers = Phone.Views<Picker>(settings).ToList();
                 var entries = Phone.Views<Entry>(settings).ToList();
@@ -36,8 +36,8 @@ namespace Selvaro.Mobile.Tests
                 Phone.Tap(settings, "Set Timed Interval");
 
                 Assert.Equal("2.5", entries[0].Text);
-                Assert.True(Phone.Until(() => board.Settings["rf"] == "285" && board.Settings["timing_interval"] == "2500"));
-                Assert.Equal(new[] { "set rf 285", "set do_beep", "set timing_interval 2500", "set do_beep" }, board.Received.Skip(board.Received.Count - 4));
+                Assert.True(Phone.Until(() => board.Received.Skip(board.Received.Count - 4).SequenceEqual(new[] { "set rf 285", "set do_beep", "set timing_interval 2500", "set do_beep" })));
+                Assert.Equal(("285", "2500"), (board.Settings["rf"], board.Settings["timing_interval"]));
                 Assert.Equal(new[] { "Command sent successfully.", "Command sent successfully." }, phone.Dialogs);
                 Platform.Invoke(() => tabs.CurrentPage = tabs.Children.OfType<LogPage>().Single());
                 Assert.True(Phone.Until(() => Phone.Views<Label>(Phone.Screen()).Last().Text?.EndsWith("set rf 285\r\n\r\nset timing_interval 2500\r\n\r\n") == true));

@@ -39,7 +39,7 @@ namespace Selvaro.Mobile.Tests
             using (var board = new Board(0) { Flags = flags })
             {
                 board.Temperatures[0] = radioTemperature;
-                var tabs = Phone.Connect("127.0.0.1", board.Port.ToString());
+                var tabs = Phone.Connect(board);
                 var status = tabs.Children.OfType<StatusPage>().Single();
 
                 Platform.Invoke(() => tabs.CurrentPage = status);
