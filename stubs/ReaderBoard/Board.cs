@@ -124,7 +124,7 @@ namespace ReaderBoard
                 {
                     client = listener.AcceptTcpClient();
                 }
-                catch (SocketException)
+                catch (Exception e) when (e is SocketException || e is InvalidOperationException)
                 {
                     return;
                 }
@@ -148,7 +148,7 @@ namespace ReaderBoard
                             Answer(line.Split(' '));
                         }
                     }
-                    catch (IOException)
+                    catch (Exception e) when (e is IOException || e is ObjectDisposedException)
                     {
                     }
 
@@ -214,7 +214,7 @@ namespace ReaderBoard
             {
                 connection.Write(bytes, 0, bytes.Length);
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
             {
             }
         }
