@@ -29,6 +29,9 @@ namespace Selvaro.Mobile.Tests
                 var settings = (SettingsPageViewModel)tabs.Children[0].BindingContext;
                 Assert.Equal(("28.5", "1", "2.1.13"), (settings.RadioPower, settings.ReaderMode, settings.Build));
                 Phone.Disconnect(tabs);
+
+                board.Temperatures = new[] { 45 };
+                Phone.Disconnect(Phone.Connect(board));
             }
         }
 

@@ -48,7 +48,7 @@ namespace Selvaro.Mobile.Tests
                 var log = tabs.Children.OfType<LogPage>().Single();
                 Phone.Tap(log, "Clear");
 
-                foreach (var line in new[] { "010000181B005E", "020000181B005E", "0C0D80", "ack0C0", "AT+123456789", "1A0580018000", "01000191FFFEA3" })
+                foreach (var line in new[] { "01ZZ00181B00ZZ", "010000181B005E", "020000181B005E", "0C0D80", "ack0C0", "AT+123456789", "1A0580018000", "01000191FFFEA3" })
                 {
                     board.Present(line);
                 }

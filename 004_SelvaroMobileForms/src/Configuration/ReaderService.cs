@@ -23,7 +23,8 @@ namespace Selvaro.Mobile.Forms.Configuration
 			try
 			{
 				// A non-numeric port makes Convert.ToInt32 throw, and the catch then returns
-				// false.
+				// false. A client left from an attempt that timed out is closed first.
+				client?.Close();
 				client = new TcpClient();
 				// Waits at most 3000 ms. Success is judged afterwards by IsConnected, not by the
 				// wait.

@@ -151,9 +151,12 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
                 // The keepalive reply has the same shape: its third space-separated word is a
                 // comma list of flag and temperature fields.
                 string[] collapsedData = Encoding.ASCII.GetString(dataBuff, 0, dataBytesRead).Split(' ')[2].Split(',');
-                // Trims four trailing characters from the seventh field before parsing. This line
-                // indexes [6] before the length checks below, so a shorter list throws here.
-                collapsedData[6] = collapsedData[6].Remove(collapsedData[6].Length - 4, 4);
+                // Trims four trailing characters from the seventh field, when there is one, before
+                // parsing.
+                if (collapsedData.Length > 6)
+                {
+                    collapsedData[6] = collapsedData[6].Remove(collapsedData[6].Length - 4, 4);
+                }
 
                 if (collapsedData.Length > 2)
                 {
@@ -232,8 +235,9 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
                 Socket sock = this.readerService.GetSocket();
                 
                 // The socket is torn down and the client cleared, so the next Connect on the
-                // connect screen starts fresh.
-                sock.Shutdown(SocketShutdown.Both);
+                // connect screen starts fresh. A connection already dropped can't be shut down, and
+                // ShutdownClient lets that pass.
+                this.readerService.ShutdownClient();
                 sock.Close();
 
                 this.readerService.NullClient();
@@ -268,7 +272,7 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
         /// Setup a thread for data to be piped to.
         /// </summary>
         /// <param name="sock">The active socket.</param>
-        private async void SetupReceiveCallback(Socket sock)
+        private void SetupReceiveCallback(Socket sock)
         {
             try
             {
@@ -282,7 +286,9 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
             }
             catch (System.Exception)
             {
-                await this.DisplayAlert("Error", "Tag reading currently not working, try disconnecting and reconnecting.", "Ok");
+                // Called from the listen thread and socket callbacks, so the alert goes to the UI
+                // thread.
+                Device.BeginInvokeOnMainThread(async () => await this.DisplayAlert("Error", "Tag reading currently not working, try disconnecting and reconnecting.", "Ok"));
             }
         }
 
@@ -373,24 +379,21 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
                     // the tag length is 13 to 15 but still a valid it 12 chars long.
                     if (tag.Length == 14)
                     {
-                        if (tag[0] == '0' && tag[1] == '1')
+                        // The last two hex characters are a checksum, the byte-wrapping sum of
+                        // the first 12 characters' ASCII codes; a line that is not hex is dropped.
+                        if (tag[0] == '0' && tag[1] == '1' && byte.TryParse(tag.Substring(12, 2), System.Globalization.NumberStyles.HexNumber, null, out byte checksum))
                         {
-                            // The last two hex characters are a checksum, the byte-wrapping sum of
-                            // the first 12 characters' ASCII codes.
-                            byte checksum = Convert.ToByte(tag.Substring(12, 2), 16);
-                            
                             byte calculated = 0;
                             for (int i = 0; i < tag.Length - 2; i++)
                             {
                                 calculated += (byte)tag[i];
                             }
 
-                            if (checksum == calculated)
+                            // Nine hex characters from index 3 are shifted right once. The low
+                            // 16 bits give the card number and the next 8 give the facility code.
+                            if (checksum == calculated && uint.TryParse(tag.Substring(3, 9), System.Globalization.NumberStyles.HexNumber, null, out uint tagVal))
                             {
-                                // Nine hex characters from index 3 are shifted right once. The low
-                                // 16 bits give the card number and the next 8 give the facility
-                                // code.
-                                uint tagVal = Convert.ToUInt32(tag.Substring(3, 9), 16) >> 1;
+                                tagVal >>= 1;
                                 uint tagId = tagVal & 0XFFFF;
                                 uint facilityCode = (tagVal >> 16) & 0XFF;
 
@@ -409,12 +412,11 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
                         string codes = tag.Substring(0, 2);
                         string id = tag.Substring(2, 4);
 
-                        int.TryParse(codes, System.Globalization.NumberStyles.HexNumber, null, out int facilityCode);
-                        int.TryParse(id, System.Globalization.NumberStyles.HexNumber, null, out int tagId);
+                        bool validCode = int.TryParse(codes, System.Globalization.NumberStyles.HexNumber, null, out int facilityCode);
+                        bool validId = int.TryParse(id, System.Globalization.NumberStyles.HexNumber, null, out int tagId);
                         
-                        // A failed parse leaves 0, not a negative value, so bad hex still logs as
-                        // 0/0.
-                        if (facilityCode >= 0 && tagId >= 0)
+                        // A failed parse leaves 0, so a line that is not hex is dropped.
+                        if (validCode && validId && facilityCode >= 0 && tagId >= 0)
                         {
                             string tagText = tag;
                             tagText += " | Facility Code: " + facilityCode;
