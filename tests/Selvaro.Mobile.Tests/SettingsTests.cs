@@ -69,6 +69,7 @@ namespace Selvaro.Mobile.Tests
         [Theory]
         [InlineData("2.1.13", "set wiegand_buffer 2500")]
         [InlineData("2.1.14", "set wiegand_delay 2500")]
+        [InlineData("2.0.20", "set wiegand_buffer 2500")]
         public void OutputBufferCommandFollowsTheBoardsBuild(string build, string command)
         {
             var reader = new RecordingReader();

@@ -12,7 +12,7 @@ namespace Selvaro.Mobile.Tests
         [InlineData("220000100080", 34, 4096, 262144)]
         [InlineData("230105000040", 35, 65, 262145)]
         [InlineData("250700010020", 37, 7, 4098)]
-        [InlineData("3E000000000001020304", 62, 7, 1180420)]
+        [InlineData("3E000000000001F20304", 62, 7, 32637700)]
         [InlineData("E70580018000", 231, 0, 0)]
         [InlineData("010580018000", 1, 0, 0)]
         [InlineData("1A05800180", 0, 0, 0)]

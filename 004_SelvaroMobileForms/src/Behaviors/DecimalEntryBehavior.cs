@@ -31,7 +31,7 @@ namespace Selvaro.Mobile.Forms.Behaviors
             }
 
             // Rounds to one decimal place, e.g. 2.46 becomes 2.5.
-            var result = (Math.Round(entryValue / 0.1) * 0.1).ToString();
+            var result = Math.Round(entryValue, 1).ToString();
 
             // Typing "3." parses to 3 and rounds to "3"; returning here keeps the dot so a decimal
             // digit can follow.

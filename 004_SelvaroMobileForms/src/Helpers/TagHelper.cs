@@ -159,9 +159,8 @@ namespace Selvaro.Mobile.Forms.Helpers
                         // The facility code is fixed for this format, not read from the data.
                         nValue1 = PEACH_PASS_FIXED_FACILITY_CODE;
                         nValue2 = (nByte7 & 0x3);
-                        // The shift is only 4 while byte 8 can hold 8 bits, so byte 8's high
-                        // nibble overlaps the bits of byte 7 instead of sitting above them.
-                        nValue2 <<= 4;
+                        // The two bits of byte 7 sit above the eight bits of byte 8.
+                        nValue2 <<= 8;
                         nValue2 += nByte8;
                         nValue2 <<= 8;
                         nValue2 += nByte9;

@@ -425,13 +425,10 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
                 // 2500.
                 var buffer = Convert.ToDouble(OutputBuffer) * 1000;
 
-                // The build string is expected to have at least three dot-separated integer parts,
-                // such as "2.1.13".
-                var buildArray = Build.Split('.');
-                // Each part is compared against its own limit on its own, not as an ordered
-                // version. For example, "2.1.13" and "1.0.5" send wiegand_buffer, while "2.0.20"
-                // (20 > 13) and "1.5.0" (5 > 1) send wiegand_delay.
-                if (Convert.ToInt32(buildArray[0]) <= 2 && Convert.ToInt32(buildArray[1]) <= 1 && Convert.ToInt32(buildArray[2]) <= 13)
+                // The build string is expected to have dot-separated integer parts, such as
+                // "2.1.13", and is compared as an ordered version: "2.1.13", "2.0.20" and "1.5.0"
+                // send wiegand_buffer, while "2.1.14" sends wiegand_delay.
+                if (new Version(Build) <= new Version(2, 1, 13))
                 {
                     this.readerService.SendCommand($"set wiegand_buffer {buffer}", true, true, true);
                     // Returning here keeps the buffer value from also being sent as wiegand_delay.
