@@ -30,6 +30,10 @@ namespace Selvaro.Mobile.Tests
             Run(() => navigation.NavigateToPage<PlainPage>(false));
             Run(() => navigation.NavigateToRoot());
             Assert.IsType<DashboardPage>(Phone.Screen());
+            Assert.ThrowsAny<Exception>(() => Run(() => navigation.NavigateToPage<FailingPage>(false)));
+            Assert.ThrowsAny<Exception>(() => Platform.Invoke(() => navigation.NavigateToAndClearStack<FailingPage>()));
+            Run(() => navigation.NavigateToPage<PlainPage>(false));
+            Assert.IsType<PlainPage>(Phone.Screen());
 
             var note = Platform.Invoke(() => navigation.ShowModalWithResult<NoteModal, string, NoteViewModel, string>("Triggered"));
             var modal = Platform.Invoke(() => Application.Current.MainPage.Navigation.ModalStack.Last());
@@ -52,6 +56,14 @@ namespace Selvaro.Mobile.Tests
 
         public class PlainPage : BaseContentPage
         {
+        }
+
+        public class FailingPage : BaseContentPage
+        {
+            public FailingPage()
+            {
+                throw new InvalidOperationException("The page's data could not be loaded.");
+            }
         }
 
         public class NoteViewModel : BaseModalViewModel, IInitializable<NoteViewModel, string>

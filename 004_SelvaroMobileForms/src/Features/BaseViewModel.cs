@@ -29,14 +29,19 @@ namespace Selvaro.Mobile.Forms.Features
         }
 
         /// <summary>
-        /// Shows the indicator around the subclass hook. If the hook throws, the hide call is
-        /// skipped and the indicator stays visible.
+        /// Shows the indicator around the subclass hook; it is hidden again even if the hook throws.
         /// </summary>
         public virtual async Task OnNavigating()
         {
             await AppManager.Navigation.ShowLoadingIndicator();
-            await OnNavigatingWithLoadingIndicator();
-            await AppManager.Navigation.HideLoadingIndicator();
+            try
+            {
+                await OnNavigatingWithLoadingIndicator();
+            }
+            finally
+            {
+                await AppManager.Navigation.HideLoadingIndicator();
+            }
         }
 
         /// <summary>

@@ -23,17 +23,16 @@ namespace Selvaro.Mobile.Forms.Logging
 		}
 
 		/// <summary>
-		/// For Refit ApiException, the response body is added as "Content". The caller's dictionary
-		/// is modified, and Add throws if it already has a "Content" key.
+		/// For Refit ApiException, the response body is added as "Content" to a copy of the
+		/// caller's properties.
 		/// </summary>
 		public void LogException(Exception e, Dictionary<string, string> properties = null)
 		{
 			if (e is ApiException apiException)
 			{
-				if (properties == null)
-					properties = new Dictionary<string, string>();
+				properties = properties == null ? new Dictionary<string, string>() : new Dictionary<string, string>(properties);
 
-				properties.Add("Content", apiException.Content);
+				properties["Content"] = apiException.Content;
 
 				Crashes.TrackError(apiException, properties);
 				return;

@@ -91,9 +91,9 @@ namespace Selvaro.Mobile.Forms.Navigation
 		}
 
 		/// <summary>
-		/// Always closes the top page of the stack, whichever caller opened it. The entry is
-		/// matched by Id, so a page pushed outside this service finds no entry, and SetResult on
-		/// that empty entry would throw.
+		/// Closes the top page of the stack when this service showed it. The entry is matched by
+		/// Id and removed before the pop, so a page pushed outside this service, or a second
+		/// dismiss while the first pops, finds no entry and closes nothing.
 		/// </summary>
 		public virtual async Task Dismiss(bool hasData = false)
 		{
@@ -101,13 +101,17 @@ namespace Selvaro.Mobile.Forms.Navigation
 			{
 				var page = Stack.LastOrDefault() as TBase;
 				var taskCompletionSource = popupTaskCompletionSources
-					.SingleOrDefault(x => x.Item1.Id == page.Id);
+					.SingleOrDefault(x => x.Item1.Id == page?.Id);
+
+				if (!popupTaskCompletionSources.Remove(taskCompletionSource))
+				{
+					return;
+				}
 
 				// The pop is awaited before the result is set, so awaiting callers resume only
 				// after the page is gone.
 				await PopAsync();
 
-				popupTaskCompletionSources.Remove(taskCompletionSource);
 				taskCompletionSource.Item2.SetResult((hasData, page));
 			}
 		}

@@ -94,31 +94,36 @@ namespace Selvaro.Mobile.Forms.Navigation
 
 		/// <summary>
 		/// Calls that arrive while a navigation is in progress are dropped, not queued. If getPage
-		/// or the push throws, isNavigating stays true and every later navigation is ignored.
+		/// or the push throws, the exception reaches the caller and later navigations still run.
 		/// </summary>
 		private async Task NavigateToPage(bool showLoadingIndicator, Func<Page> getPage)
 		{
 			if (isNavigating) return;
 			isNavigating = true;
 
-			if (showLoadingIndicator) await ShowLoadingIndicator();
-
-			var page = getPage();
-			if (page != null)
+			try
 			{
-				// The first push installs the shared NavigationPage as MainPage so the pushed page
-				// is actually shown.
-				if (Application.Current.MainPage != navigationPage)
+				if (showLoadingIndicator) await ShowLoadingIndicator();
+
+				var page = getPage();
+				if (page != null)
 				{
-					Application.Current.MainPage = navigationPage;
+					// The first push installs the shared NavigationPage as MainPage so the pushed page
+					// is actually shown.
+					if (Application.Current.MainPage != navigationPage)
+					{
+						Application.Current.MainPage = navigationPage;
+					}
+
+					await navigationPage.PushAsync(page);
 				}
 
-				await navigationPage.PushAsync(page);
+				if (showLoadingIndicator) await HideLoadingIndicator();
 			}
-
-			if (showLoadingIndicator) await HideLoadingIndicator();
-
-			isNavigating = false;
+			finally
+			{
+				isNavigating = false;
+			}
 		}
 
 		/// <summary>
@@ -130,11 +135,17 @@ namespace Selvaro.Mobile.Forms.Navigation
 			if (isNavigating) return;
 			isNavigating = true;
 
-			var page = resolver.Resolve<T>();
-			// A fresh NavigationPage with the resolved page as its root discards the whole
-			// previous stack.
-			Application.Current.MainPage = navigationPage = new NavigationPage(page);
-			isNavigating = false;
+			try
+			{
+				var page = resolver.Resolve<T>();
+				// A fresh NavigationPage with the resolved page as its root discards the whole
+				// previous stack.
+				Application.Current.MainPage = navigationPage = new NavigationPage(page);
+			}
+			finally
+			{
+				isNavigating = false;
+			}
 		}
 
 		/// <summary>
