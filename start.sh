@@ -5,7 +5,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build Selvaro.Mobile.sln -nologo -v q
-mono 004_SelvaroMobileForms/host/bin/Debug/net48/Selvaro.Mobile.Host.exe &
+mono Selvaro.Mobile.Host/bin/Debug/net48/Selvaro.Mobile.Host.exe &
 head=$!
 trap 'kill $head' EXIT
 mono stubs/ReaderBoard/bin/Debug/net48/ReaderBoard.exe "${1:-5100}"
