@@ -5,6 +5,7 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
     using System.Text;
     using System.Threading;
     using Selvaro.Mobile.Forms.Configuration;
+    using Selvaro.Mobile.Forms.Constants;
     using Selvaro.Mobile.Forms.Helpers;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
@@ -166,25 +167,25 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
                     this.appManager.AppState.BoardState.RFIDStatus = "Not Connected";
                     this.appManager.AppState.BoardState.RadioStatus = "Unknown";
 
-                    // Bit 1 means the RFID module is present, and the other bits are read only
-                    // when it is set. The later checks overwrite earlier ones, so over temperature
-                    // (4096) wins over the warning (2048).
-                    if ((flag & 1) != 0)
+                    // The CONNECTED bit means the RFID module is present, and the other bits are
+                    // read only when it is set. The later checks overwrite earlier ones, so over
+                    // temperature wins over the warning.
+                    if ((flag & ReaderHexCodes.CONNECTED) != 0)
                     {
                         this.appManager.AppState.BoardState.RFIDStatus = "Connected";
 
-                        if ((flag & 512) != 0)
+                        if ((flag & ReaderHexCodes.RED5ENABLED) != 0)
                         {
                             this.appManager.AppState.BoardState.RadioStatus = "Active";
                             this.appManager.AppState.BoardState.RadioType = "RED5";
                         }
 
-                        if ((flag & 2048) != 0)
+                        if ((flag & ReaderHexCodes.TEMPWARNINGENABLED) != 0)
                         {
                             this.appManager.AppState.BoardState.RFIDStatus = "Temperature Warning";
                         }
 
-                        if ((flag & 4096) != 0)
+                        if ((flag & ReaderHexCodes.OVERTEMPWARNINGENABLED) != 0)
                         {
                             this.appManager.AppState.BoardState.RFIDStatus = "Over Temperature";
                         }
