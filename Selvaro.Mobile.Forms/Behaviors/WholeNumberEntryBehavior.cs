@@ -24,7 +24,7 @@ namespace Selvaro.Mobile.Forms.Behaviors
 
             // Reverts to the previous text unless the new text is empty or parses as an int, so a
             // lone "-" or a value past Int32.MaxValue is rejected.
-            if (!int.TryParse(e.NewTextValue, out int isValidValue) && !string.IsNullOrEmpty(e.NewTextValue))
+            if (!int.TryParse(e.NewTextValue, out _) && !string.IsNullOrEmpty(e.NewTextValue))
             {
                 s.Text = e.OldTextValue;
             }

@@ -98,8 +98,7 @@ namespace Selvaro.Mobile.Forms.Configuration
 				}
 				else
 				{
-					IBoardState boardState = appManager.AppState.BoardState;
-					boardState.Log = boardState.Log + command + "\r\n\r\n";
+					appManager.AppState.BoardState.Log += command + "\r\n\r\n";
 				}
 			}
 

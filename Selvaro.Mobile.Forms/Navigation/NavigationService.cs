@@ -192,7 +192,7 @@ namespace Selvaro.Mobile.Forms.Navigation
 			// Otherwise the data is silently ignored.
 			if (page?.BindingContext is TViewModel vm)
 			{
-				(vm as IInitializable<TViewModel, TParameter>)?.Initialize(data);
+				vm.Initialize(data);
 			}
 
 			return page;

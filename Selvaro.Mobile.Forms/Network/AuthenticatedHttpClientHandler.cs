@@ -46,8 +46,7 @@ namespace Selvaro.Mobile.Forms.Network
                 request.Headers.Add("X-XSRF-TOKEN", xsrfToken);
             }
 
-            var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return response;
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         private void ParseXsrfToken(HttpResponseMessage result)
