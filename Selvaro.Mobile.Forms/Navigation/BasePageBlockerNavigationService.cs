@@ -15,7 +15,7 @@ namespace Selvaro.Mobile.Forms.Navigation
 		where TParent : Xamarin.Forms.Element
 	{
 		private readonly IResolver resolver;
-		protected readonly List<(IPageBlocker, TaskCompletionSource<(bool, TBase)>)> popupTaskCompletionSources = new List<(IPageBlocker, TaskCompletionSource<(bool, TBase)>)>();
+		protected readonly List<(IPageBlocker, TaskCompletionSource<(bool, TBase)>)> pageTaskCompletionSources = new List<(IPageBlocker, TaskCompletionSource<(bool, TBase)>)>();
 
 		public BasePageBlockerNavigationService(IResolver resolver)
 		{
@@ -33,10 +33,10 @@ namespace Selvaro.Mobile.Forms.Navigation
 		{
 			return ShowInternal<TPage>(page =>
 			{
-				var viewModel = (page as IPageBlocker)?.BindingContext as TViewModel;
+				var viewModel = page?.BindingContext as TViewModel;
 				if (viewModel != null && data != null)
 				{
-					viewModel?.Initialize(data);
+					viewModel.Initialize(data);
 				}
 			});
 		}
@@ -52,7 +52,7 @@ namespace Selvaro.Mobile.Forms.Navigation
 
 			action?.Invoke(page);
 
-			popupTaskCompletionSources.Add((page, tcs));
+			pageTaskCompletionSources.Add((page, tcs));
 			PushAsync(page);
 			return tcs.Task;
 		}
@@ -100,10 +100,10 @@ namespace Selvaro.Mobile.Forms.Navigation
 			if (Stack.Any())
 			{
 				var page = Stack.LastOrDefault() as TBase;
-				var taskCompletionSource = popupTaskCompletionSources
+				var taskCompletionSource = pageTaskCompletionSources
 					.SingleOrDefault(x => x.Item1.Id == page?.Id);
 
-				if (!popupTaskCompletionSources.Remove(taskCompletionSource))
+				if (!pageTaskCompletionSources.Remove(taskCompletionSource))
 				{
 					return;
 				}

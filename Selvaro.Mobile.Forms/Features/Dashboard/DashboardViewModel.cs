@@ -26,7 +26,7 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
             this.appManager = appManager;
             this.readerService = readerService;
 
-            this.ConnectCommand = new Command(this.ExecuteCommand);
+            this.ConnectCommand = new Command(this.ExecuteConnectCommand);
 
             // Default reader address and port shown on the connect screen; the user can edit them
             // before connecting.
@@ -91,7 +91,7 @@ namespace Selvaro.Mobile.Forms.Features.Dashboard
         /// <summary>
         /// Connect to reader.
         /// </summary>
-        private void ExecuteCommand()
+        private void ExecuteConnectCommand()
         {
             try
             {
